@@ -1,0 +1,13 @@
+namespace LaunchGalrario
+{
+
+    /// <summary>
+    /// Auto is the first member, so it is the default value.
+    /// </summary>
+    public enum NetworkProtocol
+    {
+        Auto,
+        TCP,
+        UDP
+    }
+}
