@@ -95,7 +95,7 @@ namespace LaunchGalrario.Updateing
 				if (filename.StartsWith("$(TargetDirectory)", StringComparison.CurrentCultureIgnoreCase))
 					filename = Path.Combine(updater.TargetDirectoryName, filename.Substring("$(TargetDirectory)".Length));
 				else if (filename.StartsWith("$(ClientRootDirectory)", StringComparison.CurrentCultureIgnoreCase))
-					filename = Path.Combine(updater.TargetDirectoryName, filename.Substring("$(ClientRootDirectory)".Length));
+					filename = Path.Combine(Program.ClientRootDirectoryName, filename.Substring("$(ClientRootDirectory)".Length));
 				else if (filename.StartsWith("$(Net7BinDirectory)", StringComparison.CurrentCultureIgnoreCase))
 					filename = Path.Combine(Program.ProgramDirectoryName, filename.Substring("$(Net7BinDirectory)".Length));
 				else if (filename.StartsWith("$(Net7Directory)", StringComparison.CurrentCultureIgnoreCase))
