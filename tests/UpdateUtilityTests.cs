@@ -6,12 +6,16 @@ using Xunit;
 
 namespace LaunchGalrario.Tests {
   public class UpdateUtilityTests {
-    private static Updater CreateUpdater(string name, string versionFileName) {
+    public static AutoUpdateTaskConfigurationElement CreateTask(string name, string baseUrl, string versionFileName) {
       AutoUpdateTaskConfigurationElement updateTask = new AutoUpdateTaskConfigurationElement();
       updateTask.Name = name;
-      updateTask.BaseUrl = "http://127.0.0.1:8080/client";
+      updateTask.BaseUrl = baseUrl;
       updateTask.VersionFileName = versionFileName;
-      return UpdateUtility.GetUpdaterForConfiguration(updateTask);
+      return updateTask;
+    }
+
+    private static Updater CreateUpdater(string name, string versionFileName) {
+      return UpdateUtility.GetUpdaterForConfiguration(CreateTask(name, "http://127.0.0.1:8080/client", versionFileName));
     }
 
     [Fact]

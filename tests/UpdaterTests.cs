@@ -24,10 +24,7 @@ namespace LaunchGalrario.Tests {
     }
 
     private Updater CreateUpdater(VersionCompareMode versionCompareMode) {
-      AutoUpdateTaskConfigurationElement updateTask = new AutoUpdateTaskConfigurationElement();
-      updateTask.Name = "Client";
-      updateTask.BaseUrl = m_Server.BaseUrl;
-      updateTask.VersionFileName = "$(TargetDirectory)version.txt";
+      AutoUpdateTaskConfigurationElement updateTask = UpdateUtilityTests.CreateTask("Client", m_Server.BaseUrl, "$(TargetDirectory)version.txt");
       updateTask.VersionCompareMode = versionCompareMode;
       return UpdateUtility.GetUpdaterForConfiguration(updateTask);
     }
