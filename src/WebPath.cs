@@ -1,5 +1,4 @@
 using System;
-using LaunchGalrario.Updateing;
 
 namespace LaunchGalrario {
   public static class WebPath {
