@@ -34,7 +34,6 @@ namespace LaunchGalrario {
         string strLength;
         long length;
         string status;
-        string comment;
 
         foreach (UpdateItem updateItem in Updater.Items) {
           // A new item holds only column 0, so five more subitems are added to make every column
@@ -97,8 +96,7 @@ namespace LaunchGalrario {
 
           // Any error switches the icon to the error image, even when the status reads up to date.
           if (updateItem.Error != null) {
-            comment = updateItem.Error.Message;
-            item.SubItems[c_ColumnHeader_Comment.Index].Text = "Error: " + comment;
+            item.SubItems[c_ColumnHeader_Comment.Index].Text = "Error: " + updateItem.Error.Message;
             item.ImageIndex = 4;
           }
           c_ListView.Items.Add(item);
